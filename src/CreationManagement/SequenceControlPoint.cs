@@ -1,0 +1,8 @@
+namespace BrickController2.CreationManagement
+{
+    public class SequenceControlPoint
+    {
+        public float Value { get; set; }
+        public int DurationMs { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrickController2.DeviceManagement
+{
+    public enum DeviceState
+    {
+        Disconnected,
+        Connected
+    }
+}

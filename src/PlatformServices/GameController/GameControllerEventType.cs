@@ -1,0 +1,8 @@
+namespace BrickController2.PlatformServices.GameController
+{
+    public enum GameControllerEventType
+    {
+        Button,
+        Axis
+    }
+}

@@ -1,0 +1,20 @@
+using Xamarin.Forms;
+
+namespace BrickController2.UI.Controls
+{
+    public class ImageButton : Xamarin.Forms.ImageButton
+    {
+        public static readonly BindableProperty ImageSourceProperty = BindableProperty.Create(nameof(ImageSource), typeof(ImageSource), typeof(ImageButton), null, propertyChanged: (bindable, oldValue, newValue) => ((ImageButton)bindable).Source = (ImageSource)newValue);
+
+        public ImageButton()
+        {
+            BackgroundColor = Color.Transparent;
+        }
+
+        public ImageSource ImageSource
+        {
+            get => (ImageSource)GetValue(ImageSourceProperty);
+            set => SetValue(ImageSourceProperty, value);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrickController2.UI.Services.Dialog
+{
+    public interface IDialogServerHost
+    {
+        void RegisterDialogServer(IDialogServer dialogServer);
+        void UnregisterDialogServer(IDialogServer dialogServer);
+    }
+}

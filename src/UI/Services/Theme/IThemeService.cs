@@ -1,0 +1,7 @@
+namespace BrickController2.UI.Services.Theme
+{
+    public interface IThemeService
+    {
+        ThemeType CurrentTheme { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrickController2.UI.Services.Theme
+{
+    public enum ThemeType
+    {
+        Light,
+        Dark
+    }
+}

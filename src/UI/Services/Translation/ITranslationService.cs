@@ -1,0 +1,7 @@
+namespace BrickController2.UI.Services.Translation
+{
+    public interface ITranslationService
+    {
+        string Translate(string key);
+    }
+}
