@@ -22,6 +22,7 @@ namespace BrickController2
             platformRegistrations(builder);
             var container = builder.Build();
 
+            // Applies the stored theme.
             container.Resolve<IThemeService>();
             _backgroundService = container.Resolve<BackgroundService>();
             MainPage = new NavigationPage(container.Resolve<NavigationService>().CreatePage(typeof(CreationListPageViewModel)));
