@@ -184,6 +184,7 @@ namespace Tests
         public void OutputsAndLevelsAreSentInEachProtocol()
         {
             Assert.False(OpenDevice(DeviceType.BuWizz2).IsBuWizzDevice);
+            Assert.Equal(new[] { "1", "2", "3", "4" }, Elements(Page).OfType<DeviceChannelLabel>().Select(label => label.Text));
             Elements(Page).OfType<SegmentedControl>().Last().SelectedIndex = 3;
             Assert.Equal("1104", LastWrite);
             var slider = Elements(Page).OfType<ExtendedSlider>().ElementAt(1);

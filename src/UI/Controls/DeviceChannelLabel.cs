@@ -7,7 +7,7 @@ namespace BrickController2.UI.Controls
     public class DeviceChannelLabel : Label
     {
         public static readonly BindableProperty DeviceTypeProperty = BindableProperty.Create(nameof(DeviceType), typeof(DeviceType), typeof(DeviceChannelLabel), DeviceType.BuWizz);
-        public static readonly BindableProperty ChannelProperty = BindableProperty.Create(nameof(Channel), typeof(int), typeof(DeviceChannelLabel), 0, propertyChanged: (bindable, oldValue, newValue) => ((Label)bindable).Text = ((int)newValue + 1).ToString());
+        public static readonly BindableProperty ChannelProperty = BindableProperty.Create(nameof(Channel), typeof(int), typeof(DeviceChannelLabel), -1, propertyChanged: (bindable, oldValue, newValue) => ((Label)bindable).Text = ((int)newValue + 1).ToString());
 
         public DeviceType DeviceType
         {
