@@ -39,8 +39,9 @@ namespace Tests
             Tap("AddControllerEvent");
             Host.GameController.Send(eventType, eventCode, 1);
             var pickers = Elements(Page).OfType<Picker>().ToList();
-            pickers[0].SelectedIndex = device;
+            pickers[0].SelectedIndex = 1 - device;
             pickers[1].SelectedIndex = channel;
+            pickers[0].SelectedIndex = device;
             Elements(Page).OfType<Switch>().Single().IsToggled = invert;
             Tap("SaveControllerAction");
         }

@@ -22,7 +22,6 @@ namespace BrickController2.UI.Controls
             BackgroundColor = Color.FromRgba(0, 0, 0, 0.5);
             Content = new Frame
             {
-                Margin = new Thickness(30),
                 VerticalOptions = LayoutOptions.Center,
                 Content = new StackLayout { Children = { _title, _message, _entry, new ScrollView { Content = _choices }, _buttons } }
             };

@@ -6,11 +6,6 @@ namespace BrickController2.UI.Controls
     {
         public static readonly BindableProperty ImageSourceProperty = BindableProperty.Create(nameof(ImageSource), typeof(ImageSource), typeof(ImageButton), null, propertyChanged: (bindable, oldValue, newValue) => ((ImageButton)bindable).Source = (ImageSource)newValue);
 
-        public ImageButton()
-        {
-            BackgroundColor = Color.Transparent;
-        }
-
         public ImageSource ImageSource
         {
             get => (ImageSource)GetValue(ImageSourceProperty);

@@ -8,7 +8,7 @@ namespace BrickController2.UI.Converters
     {
         public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var colors = new[] { Color.Red, Color.Green, Color.Blue, Color.Orange, Color.Purple, Color.Teal, Color.Brown };
+            var colors = new[] { Color.Red, Color.Green, Color.Blue, Color.Orange, Color.Purple };
             return colors[Math.Abs((int)value) % colors.Length];
         }
     }

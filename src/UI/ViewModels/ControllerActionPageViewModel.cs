@@ -17,6 +17,7 @@ namespace BrickController2.UI.ViewModels
         private readonly ControllerEvent _controllerEvent;
         private readonly ControllerAction _controllerAction;
         private Device _selectedDevice;
+        private int _channel;
 
         public ControllerActionPageViewModel(CreationManager creationManager, DeviceManager deviceManager, Creation creation, ControllerEvent controllerEvent, ControllerAction controllerAction)
         {
@@ -38,14 +39,21 @@ namespace BrickController2.UI.ViewModels
             get => _selectedDevice;
             set
             {
+                // New channel items reset the picker's channel.
+                var channel = Channel;
                 SetProperty(ref _selectedDevice, value);
                 RaisePropertyChanged(nameof(Channels));
+                Channel = channel;
             }
         }
 
         public List<string> Channels => Enumerable.Range(1, SelectedDevice?.NumberOfChannels ?? 0).Select(channel => channel.ToString()).ToList();
 
-        public int Channel { get; set; }
+        public int Channel
+        {
+            get => _channel;
+            set => SetProperty(ref _channel, value);
+        }
 
         public bool IsInvert { get; set; }
 
