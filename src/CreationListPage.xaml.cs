@@ -42,8 +42,8 @@ namespace BrickController2.UI.Pages
             };
             var dialogs = new Dialogs();
 
-            var nameScope = Xamarin.Forms.Internals.NameScope.GetNameScope(this) ?? new Xamarin.Forms.Internals.NameScope();
-            Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+            var nameScope = NameScope.GetNameScope(this) ?? new NameScope();
+            NameScope.SetNameScope(this, nameScope);
             nameScope.RegisterName("Page", this);
             if (StyleId == null)
             {
@@ -266,8 +266,8 @@ namespace BrickController2.UI.Pages
                 // the item shown for a tap.
                 leftItems.Mode = SwipeMode.Execute;
 
-                deleteItem.Text = ((IMarkupExtension<string>)new TranslateExtension { Key = "Delete" }).ProvideValue(null);
-                deleteItem.IconImageSource = ((IMarkupExtension<ImageSource>)new ImageResourceExtension { Source = "ic_delete.png" }).ProvideValue(null);
+                deleteItem.Text = new TranslateExtension { Key = "Delete" }.ProvideValue(null);
+                deleteItem.IconImageSource = new ImageResourceExtension { Source = "ic_delete.png" }.ProvideValue(null);
                 deleteItem.SetDynamicResource(SwipeItem.BackgroundColorProperty, "DeleteSwipeItemBackgroundColor");
                 // The delete command lives on the page's view model, not the item, so the binding
                 // reaches it through the page found by its x:Name; the parameter is the item
