@@ -266,8 +266,8 @@ namespace BrickController2.UI.Pages
                 // the item shown for a tap.
                 leftItems.Mode = SwipeMode.Execute;
 
-                deleteItem.Text = new TranslateExtension { Key = "Delete" }.ProvideValue(null);
-                deleteItem.IconImageSource = new ImageResourceExtension { Source = "ic_delete.png" }.ProvideValue(null);
+                deleteItem.Text = Translate("Delete");
+                deleteItem.IconImageSource = ImageResource("ic_delete.png");
                 deleteItem.SetDynamicResource(SwipeItem.BackgroundColorProperty, "DeleteSwipeItemBackgroundColor");
                 // The delete command lives on the page's view model, not the item, so the binding
                 // reaches it through the page found by its x:Name; the parameter is the item
